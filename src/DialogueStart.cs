@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class DialogueStart : MonoBehaviour
+{
+
+    public DialogueTrigger trigger;
+    
+    // Start is called before the first frame update
+    void Start()
+    {
+        // Runs the linked dialogue once when the scene starts.
+        trigger.TriggerDialogue();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}
