@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// An object the player moves along while M is held; PlayerControler calls moveObject2 each frame.
+/// </summary>
+public class MoveObject : MonoBehaviour
+{
+    public void moveObject2(Vector3 moveDirection)
+    {
+        // moveDirection is the player's velocity, so one frame's movement is it times deltaTime.
+        // The vertical part is dropped, as the Q push does.
+        transform.position += new Vector3(moveDirection.x, 0, moveDirection.z) * Time.deltaTime;
+    }
+}
