@@ -75,10 +75,11 @@ public static class Scenes
         return bar;
     }
 
-    /// <summary>The player's rig and its UI, in every playing scene.</summary>
+    /// <summary>The player's rig, its UI and the floor, in every playing scene.</summary>
     static PlayerControler Player()
     {
         Obj("ManageScene").AddComponent<ManageScene>();
+        Obj("Ground", y: -0.5f).AddComponent<BoxCollider>().size = new Vector3(40, 1, 40);
         var player = Obj("Player", tag: "Player");
         player.AddComponent<CharacterController>();
         var control = player.AddComponent<PlayerControler>();
@@ -124,8 +125,6 @@ public static class Scenes
     static void Level()
     {
         var player = Player();
-        var ground = Obj("Ground", y: -0.5f).AddComponent<BoxCollider>();
-        ground.size = new Vector3(40, 1, 40);
         Obj("EnableCharacter").AddComponent<EnableCharacter>();
         Obj("StartDialog").AddComponent<StartDialog>().startDialog =
             Talk("Professor", "Welcome to the academy!", "Find the two scrolls to open the last door.");
@@ -230,7 +229,8 @@ public static class Scenes
         lastDoor.enoughScrolls = Talk("Door", "The two scrolls glow. The door opens.");
         lastDoor.missingScrolls = Talk("Door", "You need two scrolls to open this door.");
         Trigger<DoorMat>(Obj("DoorMat", x: 15, z: 0));
-        Trigger<newSceneLoading>(Obj("PartyDoor", x: 15, z: 2)).sceneToLoad = "PartyScene";
+        var partyDoor = Trigger<newSceneLoading>(Obj("PartyDoor", x: 15, z: 2));
+        partyDoor.sceneToLoad = "PartyScene"; partyDoor.playerStartPosition = new Vector3(0, 0, -3);
         Wake();
     }
 

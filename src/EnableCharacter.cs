@@ -78,6 +78,6 @@ public class EnableCharacter : MonoBehaviour
     }
     public static void unsetBook()
     {
-        GameObject.Find("Book").SetActive(true);
+        GameObject.Find("Book").SetActive(false);
     }
 }

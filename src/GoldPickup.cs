@@ -20,6 +20,7 @@ public class GoldPickup : MonoBehaviour
     {
         if (other.CompareTag("Player"))
         {
+            FindObjectOfType<GameManager>().AddGold(value);
             // Destroy takes effect at the end of the frame, so the transform is still valid for
             // the effect below.
             Destroy(this.gameObject);

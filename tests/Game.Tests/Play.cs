@@ -1,4 +1,7 @@
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -9,10 +12,20 @@ using Xunit;
 /// <summary>Starts the game afresh through example/ and drives it with the start's commands.</summary>
 public abstract class Play
 {
+    // The scripts' static fields as a newly launched game has them, put back before each test.
+    static readonly List<(FieldInfo field, object value)> launched = typeof(GameData).Assembly.GetTypes()
+        .Where(t => !t.ContainsGenericParameters)
+        .SelectMany(t =>
+        {
+            RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+            return t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+        })
+        .Where(f => !f.IsLiteral && !f.IsInitOnly)
+        .Select(f => (f, f.GetValue(null))).ToList();
+
     protected Play()
     {
-        // The scripts' static fields start as in a newly launched game.
-        foreach (var type in typeof(GameData).Assembly.GetTypes()) type.TypeInitializer?.Invoke(null, null);
+        foreach (var (field, value) in launched) field.SetValue(null, value);
         Program.Start();
     }
 

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -14,5 +16,43 @@ public class StartTests : Play
         Assert.Null(Find("Boy"));
         Assert.Null(Find("Prof"));
         Assert.Same(data, Data);
+    }
+
+    [Fact]
+    public void TheMenuDrawsInstructionsAndAStartGameButtonAtCentreThatLoadsSceneOne()
+    {
+        Assert.Contains(Engine.drawn, d => d.StartsWith("Label") && d.Contains("Instructions"));
+        Assert.Contains("Button (300, 275, 200, 50) \"Start Game\"", Engine.drawn);
+        Run("click 10 590");
+        Assert.Equal("Menu", Scene);
+        Run("click 400 300");
+        Assert.Equal("CharacterSelect", Scene);
+    }
+
+    [Fact]
+    public void NextSceneKeepsTheChoiceSetProfPicksProfAndUnsetBookHidesTheBook()
+    {
+        Run("click 400 300", "send SelectCharacter nextScene", "");
+        Assert.NotNull(Find("Boy"));
+        Assert.Null(Find("Girl"));
+        Run("send EnableCharacter setProf", "touch DoorMat", "touch PartyDoor", "", "touch ExitDoor", "");
+        Assert.Equal("Level", Scene);
+        Assert.NotNull(Find("Prof"));
+        Assert.Null(Find("Boy"));
+        Assert.NotNull(Find("Book"));
+        Run("send EnableCharacter unsetBook");
+        Assert.Null(Find("Book"));
+    }
+
+    [Fact]
+    public void HoldingEscapeQuitsAndTheStartStopsReadingCommands()
+    {
+        var stdout = Console.Out;
+        Console.SetOut(new StringWriter());
+        Console.SetIn(new StringReader("hold escape\nclick 400 300\n"));
+        try { Program.Main(); }
+        finally { Console.SetOut(stdout); }
+        Assert.True(Engine.quit);
+        Assert.Equal("Menu", Scene);
     }
 }
