@@ -107,12 +107,7 @@ namespace UnityEngine
             foreach (var b in Behaviours()) Call(b, "OnGUI", null);
             click = null;
 
-            foreach (var d in destroys.Where(d => d.due <= time + 1e-6).ToList())
-            {
-                destroys.Remove(d);
-                if (d.obj is GameObject g) Kill(g); else if (!(d.obj is null)) RemoveComponent((Component)d.obj);
-            }
-
+            DestroyDue();
             if (sceneToLoad >= 0)
             {
                 int index = sceneToLoad;
@@ -120,12 +115,23 @@ namespace UnityEngine
                 foreach (var g in objects.Where(g => g.transform.parent == null && !kept.Contains(g)).ToList()) Kill(g);
                 activeScene = index;
                 scenes[index].build();
+                // What the new scene's Awake destroys is gone before its first frame.
+                DestroyDue();
             }
 
             down.Clear();
             foreach (var k in pressed) held.Remove(k);
             pressed.Clear();
             frame++;
+        }
+
+        static void DestroyDue()
+        {
+            foreach (var d in destroys.Where(d => d.due <= time + 1e-6).ToList())
+            {
+                destroys.Remove(d);
+                if (d.obj is GameObject g) Kill(g); else if (!(d.obj is null)) RemoveComponent((Component)d.obj);
+            }
         }
 
         internal static IEnumerable<GameObject> Active() => objects.Where(g => !g.destroyed && g.activeInHierarchy);
