@@ -2,7 +2,7 @@
 // keys and clicks through Engine.
 namespace UnityEngine
 {
-    public enum KeyCode { None, B, E, M, Q, T, X, Escape }
+    public enum KeyCode { B, E, M, Q, T, X, Escape }
 
     public static class Input
     {
@@ -12,7 +12,7 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) => Engine.down.Contains(key);
     }
 
-    public enum CursorLockMode { None, Locked, Confined }
+    public enum CursorLockMode { None, Locked }
 
     public static class Cursor
     {

@@ -57,11 +57,11 @@ namespace UnityEngine
     {
         public Vector3 velocity;
         public bool isKinematic;
-        public float mass = 1f;
         public Vector3 centerOfMass;
 
+        /// <summary>The mass is 1: an impulse adds to the velocity at once, a force over one step.</summary>
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) =>
-            velocity += mode == ForceMode.Impulse ? force / mass : force / mass * Engine.step;
+            velocity += mode == ForceMode.Impulse ? force : force * Engine.step;
         public void MovePosition(Vector3 position) => transform.position = position;
         internal void Step() { if (!isKinematic) transform.position += velocity * Engine.step; }
     }
@@ -69,7 +69,6 @@ namespace UnityEngine
     public class Collision
     {
         public GameObject gameObject { get; }
-        public Collider collider => gameObject.GetComponent<Collider>();
         internal Collision(GameObject other) { gameObject = other; }
     }
 

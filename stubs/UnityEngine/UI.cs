@@ -14,7 +14,6 @@ namespace UnityEngine.UI
     public class Slider : Behaviour
     {
         float min, max = 1f, current;
-        public float minValue { get => min; set { min = value; this.value = current; } }
         public float maxValue { get => max; set { max = value; this.value = current; } }
         /// <summary>Kept between minValue and maxValue.</summary>
         public float value { get => current; set => current = System.Math.Clamp(value, min, max); }
