@@ -158,8 +158,7 @@ namespace UnityEngine
         internal static object Call(MonoBehaviour b, string name, object arg)
         {
             if (b.destroyed || !b.enabled || !b.gameObject.activeInHierarchy) return null;
-            var m = Method(b.GetType(), name);
-            return m == null ? null : Invoke(b, m, arg);
+            return Invoke(b, Method(b.GetType(), name), arg);
         }
 
         static object Invoke(MonoBehaviour b, MethodInfo m, object arg)
