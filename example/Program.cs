@@ -58,7 +58,8 @@ public static class Program
             case "bump": Engine.Bump(Find("Player").GetComponent<CharacterController>(), Find(p[1])); break;
             default: throw new ArgumentException("unknown command " + p[0]);
         }
-        Engine.Frame();
+        // A loaded scene is first seen after its first frame.
+        if (Engine.Frame()) Engine.Frame();
     }
 
     static KeyCode Key(string name) => Enum.Parse<KeyCode>(name, true);
@@ -71,12 +72,18 @@ public static class Program
         var health = UnityEngine.Object.FindObjectOfType<HealthManager>();
         var data = UnityEngine.Object.FindObjectOfType<GameData>();
         var panel = GameObject.Find("DialoguePanel");
+        // Simon blocks whose Cube is not the grey BlockController gives it at start.
+        var lit = Scenes.blocks.Where(b => b != null)
+            .Select(b => (b.name, c: b.transform.GetChild(1).GetComponent<Renderer>().material.GetColor("_Color")))
+            .Where(b => !b.c.Equals(new Color(0.6f, 0.6f, 0.5411765f)))
+            .Select(b => $"{b.name} ({b.c.r:F2}, {b.c.g:F2}, {b.c.b:F2})");
         return $"[{SceneManager.GetActiveScene().name}]"
             + (player != null ? $" player {player.transform.position}" : "")
             + (health != null ? $" health {health.currentHealth}/{health.maxHealth} energy {health.currentEnergy}/{health.maxEnergy}" : "")
             + (GameObject.Find("GoldText") is GameObject gold ? $" | {gold.GetComponent<Text>().text}" : "")
             + (data != null ? $" | scrolls {data.scrollAmount}" : "")
             + (panel != null ? $" | {Text(panel, "DialogueName")}: {Text(panel, "DialogueText")}" : "")
+            + (lit.Any() ? " | blocks: " + string.Join(", ", lit) : "")
             + (Engine.drawn.Count > 0 ? " | gui: " + string.Join("; ", Engine.drawn).Replace("\n", "\\n") : "");
     }
 

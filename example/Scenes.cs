@@ -8,11 +8,13 @@ using UnityEngine.UI;
 public static class Scenes
 {
     static readonly List<GameObject> roots = new List<GameObject>();
+    /// <summary>The Level's Simon blocks, for the start's status line.</summary>
+    public static readonly List<BlockController> blocks = new List<BlockController>();
 
     public static void Register()
     {
         Engine.AddScene("Menu", Menu);
-        Engine.AddScene("CharacterSelect", () => { Obj("SelectCharacter").AddComponent<SelectCharacter>(); Wake(); });
+        Engine.AddScene("CharacterSelect", () => { Obj("SelectCharacter").AddComponent<SelectCharacter>(); Obj("ExitGame").AddComponent<ExitGame>(); Wake(); });
         Engine.AddScene("Level", Level);
         Engine.AddScene("PartyScene", Party);
     }
@@ -79,6 +81,8 @@ public static class Scenes
     static PlayerControler Player()
     {
         Obj("ManageScene").AddComponent<ManageScene>();
+        Obj("ExitGame").AddComponent<ExitGame>();
+        Obj("EnableCharacter").AddComponent<EnableCharacter>();
         Obj("Ground", y: -0.5f).AddComponent<BoxCollider>().size = new Vector3(40, 1, 40);
         var player = Obj("Player", tag: "Player");
         player.AddComponent<CharacterController>();
@@ -125,7 +129,6 @@ public static class Scenes
     static void Level()
     {
         var player = Player();
-        Obj("EnableCharacter").AddComponent<EnableCharacter>();
         Obj("StartDialog").AddComponent<StartDialog>().startDialog =
             Talk("Professor", "Welcome to the academy!", "Find the two scrolls to open the last door.");
         var test = Obj("TestBar").AddComponent<TestBar>();
@@ -201,6 +204,7 @@ public static class Scenes
         }
         simon.goGateA = Gate("GateA", -8); simon.goGateB = Gate("GateB", 0); simon.goGateC = Gate("GateC", 8);
         Gate("Gate", 16).AddComponent<GateController>();
+        blocks.Clear();
         foreach (var (path, size, x) in new[] { ("A", 4, -8f), ("B", 5, 0f), ("C", 6, 8f) })
         {
             var start = Obj("start" + path, x: x, z: -21);
@@ -213,7 +217,7 @@ public static class Scenes
                     block.AddComponent<Animator>();
                     Obj("Base", block);
                     Obj("Cube", block).AddComponent<MeshRenderer>();
-                    Trigger<BlockController>(block);
+                    blocks.Add(Trigger<BlockController>(block));
                 }
         }
 

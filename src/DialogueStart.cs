@@ -8,6 +8,8 @@ public class DialogueStart : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
+        // Make dialog visible
+        DialogueVisibility.enable();
         // Runs the linked dialogue once when the scene starts.
         trigger.TriggerDialogue();
     }

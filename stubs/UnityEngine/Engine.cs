@@ -85,7 +85,8 @@ namespace UnityEngine
             foreach (var b in Behaviours(g)) Call(b, message, arg);
         }
 
-        public static void Frame()
+        /// <summary>Runs one frame; true when a scene was loaded at its end.</summary>
+        public static bool Frame()
         {
             time = frame * (double)step;
             foreach (var b in Behaviours()) if (!b.started) { b.started = true; Call(b, "Start", null); }
@@ -108,7 +109,8 @@ namespace UnityEngine
             click = null;
 
             DestroyDue();
-            if (sceneToLoad >= 0)
+            bool loaded = sceneToLoad >= 0;
+            if (loaded)
             {
                 int index = sceneToLoad;
                 sceneToLoad = -1;
@@ -123,6 +125,7 @@ namespace UnityEngine
             foreach (var k in pressed) held.Remove(k);
             pressed.Clear();
             frame++;
+            return loaded;
         }
 
         static void DestroyDue()

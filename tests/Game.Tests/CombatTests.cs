@@ -196,7 +196,7 @@ public class CombatTests : Play
         Assert.Equal(80, Get<Slider>("TestHealthBar").value);
         Assert.Equal(85, Get<Slider>("TestEnergyBar").value);
         Assert.Equal(100, Get<Slider>("EnergyBar").value);
-        Run("touch PartyDoor", "");
+        Run("touch PartyDoor");
         Assert.Equal(80, Get<Slider>("HealthBar").value);
         Assert.Equal(100, Get<Slider>("HealthBar").maxValue);
     }

@@ -59,6 +59,6 @@ public abstract class Play
     protected static void EnterParty()
     {
         EnterLevel();
-        Run("touch DoorMat", "touch PartyDoor", "");
+        Run("touch DoorMat", "touch PartyDoor");
     }
 }

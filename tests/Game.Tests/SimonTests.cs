@@ -17,7 +17,9 @@ public class SimonTests : Play
         for (int k = 1; k < way.Count; k++)
             Assert.Equal(1, Math.Abs(way[k][7] - way[k - 1][7]) + Math.Abs(way[k][8] - way[k - 1][8]));
         Assert.Equal(SimonGame.GameState.ShowWay, SimonGame.check(way[0]));
+        Assert.EndsWith($"| blocks: {way[0]} (0.00, 1.00, 0.00)", Program.Status());
         Run("wait " + way.Count);
+        Assert.DoesNotContain("blocks:", Program.Status());
         foreach (var block in way) Run("touch " + block);
         Assert.True(Get<Animator>("GateA").GetBool("isOpen"));
         Assert.False(Find("GateA").transform.GetChild(2).GetComponent<BoxCollider>().enabled);

@@ -9,9 +9,8 @@ public class StartTests : Play
     public void StartGameAndSelectGirlEnterTheLevelWithGirlAndTheMenusGameData()
     {
         var data = Data;
-        Run("click 400 300", "send SelectCharacter selectGirl", "");
-        Assert.Equal("Level", Scene);
-        Assert.NotNull(Find("Player"));
+        Run("click 400 300", "send SelectCharacter selectGirl");
+        Assert.Equal("[Level] player (0.00, 0.00, 0.00) health 100/100 energy 100/100 |  | scrolls 0", Program.Status());
         Assert.NotNull(Find("Girl"));
         Assert.Null(Find("Boy"));
         Assert.Null(Find("Prof"));
@@ -32,10 +31,13 @@ public class StartTests : Play
     [Fact]
     public void NextSceneKeepsTheChoiceSetProfPicksProfAndUnsetBookHidesTheBook()
     {
-        Run("click 400 300", "send SelectCharacter nextScene", "");
+        Run("click 400 300", "send SelectCharacter nextScene");
         Assert.NotNull(Find("Boy"));
         Assert.Null(Find("Girl"));
-        Run("send EnableCharacter setProf", "touch DoorMat", "touch PartyDoor", "", "touch ExitDoor", "");
+        Run("send EnableCharacter setProf", "touch DoorMat", "touch PartyDoor");
+        Assert.NotNull(Find("Prof"));
+        Assert.Null(Find("Boy"));
+        Run("touch ExitDoor");
         Assert.Equal("Level", Scene);
         Assert.NotNull(Find("Prof"));
         Assert.Null(Find("Boy"));
@@ -49,10 +51,10 @@ public class StartTests : Play
     {
         var stdout = Console.Out;
         Console.SetOut(new StringWriter());
-        Console.SetIn(new StringReader("hold escape\nclick 400 300\n"));
+        Console.SetIn(new StringReader("click 400 300\nsend SelectCharacter selectGirl\nhold escape\ntouch PartyDoor\n"));
         try { Program.Main(); }
         finally { Console.SetOut(stdout); }
         Assert.True(Engine.quit);
-        Assert.Equal("Menu", Scene);
+        Assert.Equal("Level", Scene);
     }
 }

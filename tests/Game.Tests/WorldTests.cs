@@ -90,12 +90,16 @@ public class WorldTests : Play
     public void ATriggerStartsADialogueOnlyWhenNoneIsActive()
     {
         EnterParty();
-        Run("touch DJ");
-        Assert.Null(Find("DialoguePanel"));
-        EndDialogue();
-        Run("leave DJ", "touch DJ", "wait 0.5", "send DialogueManager DisplayNextSentence", "wait 0.5", "leave DJ", "touch DJ", "");
         Assert.Equal("DJ", Get<UnityEngine.UI.Text>("DialogueName").text);
-        Assert.Equal("Press B at the bar for a drink.", Shown);
+        Assert.Equal("W", Shown);
+        Assert.True(Data.disableInput);
+        Run("wait 0.5", "touch DJ");
+        Assert.Equal("Welcome to the party!", Shown);
+        EndDialogue();
+        Assert.Null(Find("DialoguePanel"));
+        Run("leave DJ", "touch DJ");
+        Assert.NotNull(Find("DialoguePanel"));
+        Assert.Equal("W", Shown);
     }
 
     [Fact]
@@ -161,12 +165,12 @@ public class WorldTests : Play
         EnterLevel();
         Run("touch Spikes", "press X", "touch Scroll1");
         EndDialogue();
-        Run("touch DoorMat", "touch PartyDoor", "");
+        Run("touch DoorMat", "touch PartyDoor");
         Assert.Equal("PartyScene", Scene);
         Assert.Equal(new Vector3(0, 0, -3), PlayerAt);
         Assert.Equal(80, Health.currentHealth);
         Assert.Equal(95, Health.currentEnergy);
-        Run("touch ExitDoor", "", "wait 2");
+        Run("touch ExitDoor", "wait 2");
         Assert.Equal("Level", Scene);
         Assert.Equal(new Vector3(15, 0, 0), PlayerAt);
         Assert.Equal(80, Health.currentHealth);
@@ -186,7 +190,7 @@ public class WorldTests : Play
         Assert.Same(manager, Get<AudioManager>("AudioManager"));
         Assert.True(sources[manager.numb].isPlaying);
         UnityEngine.SceneManagement.SceneManager.LoadScene(0);
-        Run("", "");
+        Run("");
         Assert.Same(manager, AudioManager.instance);
         Assert.Same(manager, Get<AudioManager>("AudioManager"));
     }
@@ -197,7 +201,7 @@ public class WorldTests : Play
         EnterLevel();
         Run("touch Gold", "wait 0.9");
         Assert.NotNull(Find("PickupEffect(Clone)"));
-        Run("wait 0.2", "touch PartyDoor", "");
+        Run("wait 0.2", "touch PartyDoor");
         Assert.Null(Find("PickupEffect(Clone)"));
         var light = Get<Light>("DiscoLight");
         var blue = new List<float>();
