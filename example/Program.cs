@@ -29,8 +29,7 @@ public static class Program
         Engine.Reset();
         Scenes.Register();
         SceneManager.LoadScene(0);
-        Engine.Frame();
-        Engine.Frame();
+        Run("");
     }
 
     public static void Run(string line)
