@@ -10,12 +10,12 @@ public class ArrowProjectile : MonoBehaviour
 
     void Awake() {
         body = this.GetComponent<Rigidbody>();
-        body.centerOfMass = this.transform.position;
+        body.centerOfMass = Vector3.zero;
     }
 
     public void Fire() {
-        // An impulse of 150 is applied once along the arrow's forward axis.
-        body.AddForce(this.transform.forward * 150, ForceMode.Impulse);
+        // An impulse of force is applied once along the arrow's forward axis.
+        body.AddForce(this.transform.forward * force, ForceMode.Impulse);
     }
 
     public void OnCollisionEnter(Collision collision) {

@@ -13,7 +13,7 @@ public class BlockController : MonoBehaviour
 	void Start() 
 	{
 		anim = GetComponent<Animator>();
-        cube = GetComponent<GameObject>();
+        cube = gameObject;
 		cube = gameObject.transform.GetChild(1).gameObject;
         renderer = cube.GetComponent<Renderer>();
 		renderer.material.SetColor("_Color", defaultCol);

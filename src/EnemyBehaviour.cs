@@ -29,7 +29,7 @@ public class EnemyBehaviour : MonoBehaviour
     {
         yield return new WaitForSeconds(1f);
         // Runs one second after health reaches zero.
-        Destroy(this);
+        Destroy(gameObject);
     }
 
     /// <summary>

@@ -49,10 +49,12 @@ public class InteractObject : MonoBehaviour
 
     private IEnumerator moveObjectToPlayer(){
         // The 0.1 s delay means the same E press is no longer a key-down when PlayerControler sees
-        // currentObject set, so the item is not dropped at once.
+        // currentObject set, so the item is not dropped at once. The player who pressed E gets it,
+        // even if they leave the trigger meanwhile.
+        PlayerControler player = curPlayer;
         yield return new WaitForSeconds(0.1f);
         this.gameObject.SetActive(false);
-        curPlayer.currentObject = this;
+        player.currentObject = this;
         playerNearby = false;
     }
 }

@@ -63,10 +63,10 @@ public class PlayerAimController : MonoBehaviour
 
     private IEnumerator ShowReticle()
     {
-        // The reticle appears a quarter second after aiming starts. It uses this.enabled, so a
-        // disabled component does not show it.
+        // The reticle appears a quarter second after aiming starts, if still aiming. It uses
+        // this.enabled, so a disabled component does not show it.
         yield return new WaitForSeconds(.25f);
-        aimReticle.SetActive(this.enabled);
+        aimReticle.SetActive(this.enabled && input.aimValue == 1);
     }
 
     private IEnumerator FireArrow()

@@ -159,10 +159,12 @@ public class PlayerControler : MonoBehaviour
         // With gravity -9.81 and scale 5, this adds about -49 units/s of vertical speed per
         // second.
         moveDirection.y = moveDirection.y + (Physics.gravity.y * gravityScale * Time.deltaTime);
-        moveDirection = new Vector3(moveDirection.x + externalMovementX, moveDirection.y, moveDirection.z + externalMovementZ);
+        // Platform motion is added for this frame's move only, so it does not pile up in the
+        // velocity kept during knockback.
+        Vector3 frameMove = new Vector3(moveDirection.x + externalMovementX, moveDirection.y, moveDirection.z + externalMovementZ);
 
 
-        controller.Move(moveDirection * Time.deltaTime);
+        controller.Move(frameMove * Time.deltaTime);
         // coyoteTime counts seconds since the player was last grounded. isGrounded() allows a jump
         // while it is under 0.1.
         if(controller.isGrounded){
@@ -252,6 +254,8 @@ public class PlayerControler : MonoBehaviour
        
         // Waits 0.1 s, reusing the coyote constant as the delay.
         yield return new WaitForSeconds(const_maxCoyoteTime);
+        // A second E within the delay finds the item already put down.
+        if (currentObject == null) yield break;
         currentObject.gameObject.transform.forward = followTransform.transform.forward;
 
         // The item is placed one unit ahead of the camera target and 0.5 higher, then given a

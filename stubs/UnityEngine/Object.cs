@@ -77,6 +77,9 @@ namespace UnityEngine
 
         public T GetComponent<T>()
         {
+            // As in Unity, asking for a type that is neither a component nor an interface throws.
+            if (!typeof(Component).IsAssignableFrom(typeof(T)) && !typeof(T).IsInterface)
+                throw new System.ArgumentException($"GetComponent: {typeof(T).Name} is not a component");
             foreach (var c in components) if (c is T t) return t;
             return default;
         }

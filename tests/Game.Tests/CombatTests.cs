@@ -85,9 +85,9 @@ public class CombatTests : Play
         Assert.Equal(80, Health.currentHealth);
         Assert.True(PlayerAt.y > 0);
         Run("send Enemy hurtEnemy", "send Enemy hurtEnemy", "send Enemy hurtEnemy", "wait 0.9");
-        Assert.NotNull(Get<EnemyBehaviour>("Enemy"));
+        Assert.NotNull(Find("Enemy"));
         Run("wait 0.2");
-        Assert.Null(Get<EnemyBehaviour>("Enemy"));
+        Assert.Null(Find("Enemy"));
     }
 
     [Fact]

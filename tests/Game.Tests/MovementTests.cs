@@ -66,6 +66,8 @@ public class MovementTests : Play
         Run("press E", "wait 0.2");
         Assert.Null(Find("Bottle"));
         Assert.Equal(new Vector3(0, 2, 1), Find("Item").transform.position);
+        Run("touch Item", "press E", "leave Item", "wait 0.2");
+        Assert.NotNull(Find("Bottle"));
     }
 
     [Fact]

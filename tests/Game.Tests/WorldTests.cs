@@ -113,6 +113,9 @@ public class WorldTests : Play
         Run("leave PlatformX", "touch PlatformZ", "wait 0.5", "leave PlatformZ");
         Assert.Equal(0, Get<PlayerControler>("Player").externalMovementX + Get<PlayerControler>("Player").externalMovementZ);
         Assert.InRange(System.Math.Abs(PlayerAt.z), 0.9f, 1.1f);
+        float z = PlayerAt.z;
+        Run("touch PlatformZ", "touch Spikes", "wait 0.26", "leave Spikes", "leave PlatformZ");
+        Assert.InRange(System.Math.Abs(PlayerAt.z - z), 0f, 1f);
         var seen = new Dictionary<string, List<float>> { ["x"] = new(), ["y"] = new(), ["z"] = new(), ["conveyor"] = new() };
         for (int i = 0; i < 400; i++)
         {
