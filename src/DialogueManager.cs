@@ -10,7 +10,7 @@ public class DialogueManager : MonoBehaviour
 
     public Queue<string> sentences = new Queue<string>();
 
-    private bool typeSentence;
+    private bool isTypingSentence;
 
     /// <summary>
     /// Static, so the flag is shared by every DialogueManager and can be read without a reference.
@@ -43,7 +43,7 @@ public class DialogueManager : MonoBehaviour
     {
         // Calls are ignored while a sentence is still typing, so two typing coroutines never run
         // at once.
-        if (!typeSentence) {
+        if (!isTypingSentence) {
             Debug.Log("Display next sentence: " + sentences.Count);
             Debug.Log("sentences: " + sentences);
             // An empty queue ends the dialogue; a dialogue with no sentences ends at once.
@@ -69,7 +69,7 @@ public class DialogueManager : MonoBehaviour
     IEnumerator TypeSentence(string sentence)
     {
         int count = 0;
-        typeSentence = true;
+        isTypingSentence = true;
         dialogueText.text = "";
         foreach (char letter in sentence.ToCharArray())
         {
@@ -81,7 +81,7 @@ public class DialogueManager : MonoBehaviour
         }
 
         // Cleared only after the last letter, so DisplayNextSentence works again from this point.
-        typeSentence = false;
+        isTypingSentence = false;
     }
 
     public void EndDialogue()

@@ -115,13 +115,13 @@ public class FollowsPlayer : MonoBehaviour
 
     void lookAtPlayer(bool looksAtPlayer){
         if (looksAtPlayer){
-            lookAtPlaye2(player.position);   
+            lookAtPosition(player.position);   
         } else {
-            lookAtPlaye2(this.startPosition);
+            lookAtPosition(this.startPosition);
         }
     }
 
-    void lookAtPlaye2(Vector3 position) {
+    void lookAtPosition(Vector3 position) {
         transform.LookAt(position);
         var rotation = transform.rotation.eulerAngles;
         // Only yaw is kept, so the enemy stays upright when the target is higher or lower.

@@ -1,11 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// An object the player moves along while M is held; PlayerControler calls moveObject2 each frame.
+/// An object the player moves along while M is held; PlayerControler calls moveWithPlayer each
+/// frame.
 /// </summary>
 public class MoveObject : MonoBehaviour
 {
-    public void moveObject2(Vector3 moveDirection)
+    public void moveWithPlayer(Vector3 moveDirection)
     {
         // moveDirection is the player's velocity, so one frame's movement is it times deltaTime.
         // The vertical part is dropped, as the Q push does.

@@ -275,7 +275,7 @@ public class PlayerControler : MonoBehaviour
     public void MoveObject()
     {
         Debug.Log("move obj");
-        movableObject.moveObject2(moveDirection);
+        movableObject.moveWithPlayer(moveDirection);
     }
 
     public void resetMovement()

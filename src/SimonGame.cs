@@ -29,7 +29,7 @@ public class SimonGame : MonoBehaviour
 	private static BoxCollider bcGateCLeft;
 	private static BoxCollider bcGateCRight;
 
-	private static path gameState = path.A;
+	private static path currentPath = path.A;
 	public static Animator gateA;
 	public static Animator gateB;
 	public static Animator gateC;
@@ -64,17 +64,17 @@ public class SimonGame : MonoBehaviour
 
 	public static void setWayA()
 	{
-		gameState = path.A;
+		currentPath = path.A;
 		setWay();
 	}
 	public static void setWayB()
 	{
-		gameState = path.B;
+		currentPath = path.B;
 		setWay();
 	}
 	public static void setWayC()
 	{
-		gameState = path.C;
+		currentPath = path.C;
 		setWay();
 	}
 	private static void setWay()
@@ -83,13 +83,13 @@ public class SimonGame : MonoBehaviour
 		//Setze Automatisch ersten Block
 		int y = Random.Range(0, 4);
 		way = new System.Collections.ArrayList();
-		if(gameState == path.A)
+		if(currentPath == path.A)
 		{
 			y = Random.Range(0, 4);
 			game = new int[4 ,4];
 			blockName = "BlockA_";
 		}
-		else if(gameState == path.B)
+		else if(currentPath == path.B)
 		{
 			y = Random.Range(0, 5);
 			game = new int[5 ,5];
@@ -228,13 +228,13 @@ public class SimonGame : MonoBehaviour
 			way.RemoveAt(0);
 			if (way.Count == 0)
 			{
-				if (gameState == path.A)
+				if (currentPath == path.A)
 				{
 					gateA.SetBool("isOpen", true);
 					bcGateALeft.enabled = false;
 					bcGateARight.enabled = false;
 				}
-				else if (gameState == path.B)
+				else if (currentPath == path.B)
 				{
 					gateA.SetBool("isOpen", false);
 					bcGateALeft.enabled = true;
@@ -243,7 +243,7 @@ public class SimonGame : MonoBehaviour
 					bcGateBLeft.enabled = false;
 					bcGateBRight.enabled = false;
 				}
-				else if (gameState == path.C)
+				else if (currentPath == path.C)
 				{
 					gateB.SetBool("isOpen", false);
 					bcGateBLeft.enabled = true;
