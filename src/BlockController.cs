@@ -13,7 +13,6 @@ public class BlockController : MonoBehaviour
 	void Start() 
 	{
 		anim = GetComponent<Animator>();
-        cube = gameObject;
 		cube = gameObject.transform.GetChild(1).gameObject;
         renderer = cube.GetComponent<Renderer>();
 		renderer.material.SetColor("_Color", defaultCol);

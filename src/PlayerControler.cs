@@ -239,8 +239,8 @@ public class PlayerControler : MonoBehaviour
         nextRotation = Quaternion.Lerp(followTransform.transform.rotation, nextRotation, Time.deltaTime * rotationLerp);
         
             
-            // The root takes the camera target's yaw. Line 740 then zeroes the target's local yaw,
-            // so the yaw is not applied twice.
+            // The root takes the camera target's yaw. The last line below then zeroes the target's
+            // local yaw, so the yaw is not applied twice.
             transform.rotation = Quaternion.Euler(0f, followTransform.transform.rotation.eulerAngles.y, 0f);
             if (aimControllerPrepareShoot()) {
                  playerModel.transform.rotation = Quaternion.Euler(0f, followTransform.transform.rotation.eulerAngles.y, 0f);

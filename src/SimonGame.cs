@@ -187,8 +187,8 @@ public class SimonGame : MonoBehaviour
 
 	private static IEnumerator waiter() 
 	{
-		foreach (object step in way){
-			GameObject block = GameObject.Find((string)step).transform.GetChild(1).gameObject;
+		foreach (string step in way){
+			GameObject block = GameObject.Find(step).transform.GetChild(1).gameObject;
 			Renderer renderer = block.GetComponent<Renderer>();
 			renderer.material.SetColor("_Color", rightCol);
 			yield return new WaitForSeconds(1);

@@ -51,8 +51,7 @@ public class WeightTrigger : MonoBehaviour
     {
         if (this.transform.position.y > yStartPosition - distance)
         {
-            var speedTemp = speed * -1;
-            this.transform.position = new Vector3(this.transform.position.x, (this.transform.position.y + speedTemp * Time.deltaTime), this.transform.position.z);
+            this.transform.position = new Vector3(this.transform.position.x, (this.transform.position.y - speed * Time.deltaTime), this.transform.position.z);
         }
         else
         {
